@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// The type argument is accepted but never stored or used.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute {
+    public MonoPInvokeCallbackAttribute(Type type) {
+    }
+}
