@@ -43,8 +43,8 @@ public class Between : MonoBehaviour {
         gameObject.transform.position = new Vector3(x, y, -.4f);
 
 
-        // Exit needs all three slots empty, start set elsewhere, and an obstacle once tracked in
-        // slot 0.
+        // Exit needs all three slots empty, start set by a piece's step, and an obstacle once
+        // tracked in slot 0.
         if (obs[0] == null && obs[1] == null && obs[2] == null && start == true && start2 == true)
         {
             GameController.exit = true;
