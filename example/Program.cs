@@ -67,7 +67,7 @@ public static class Scenes
         foreach (int y in new[] { -2, 0, 2 })
             Round("Point", "Point", 4, y, .4f).AddComponent<Mover>();
         var wall = Piece("Live wall", "LiveWall", 4, 0, 1.5f).AddComponent<LiveWall>();
-        wall.speed = 10;
+        wall.speed = 7;
         foreach (int x in new[] { 0, 2, 4, 6 })
             Round("RedPoint", "RedPoint", x, 0, .4f).AddComponent<MoverRed>();
         var red = Piece("Red", "Player", 0, 0, .6f);

@@ -19,7 +19,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public override bool Equals(object other) => other is Vector2 v && v == this;
         public override int GetHashCode() => (x, y).GetHashCode();
-        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
     public struct Vector3
@@ -271,8 +270,7 @@ namespace UnityEngine
                 Send(b, "Start", null);
             }
             Contacts();
-            foreach (var b in Behaviours(scene))
-                if (scene.Contains(b.gameObject)) Send(b, "Update", null);
+            foreach (var b in Behaviours(scene)) Send(b, "Update", null);
             Input.pressed.Clear();
             SceneManagement.SceneManager.LoadPending();
         }

@@ -256,12 +256,15 @@ public class GameTests
     [Fact]
     public void LiveWallTakesTheOnlyFreeWayOrStays()
     {
-        OpenLevel();
-        UnityEngine.Object.Destroy(GameObject.FindGameObjectsWithTag("Point")[0]);
-        Host.Run();
-        Host.Do("right");
-        Host.Run(3);
-        Assert.Equal(new Vector2(4, 2), (Vector2)At("Live wall"));
+        for (int time = 0; time < 6; time++)
+        {
+            OpenLevel();
+            UnityEngine.Object.Destroy(GameObject.FindGameObjectsWithTag("Point")[0]);
+            Host.Run();
+            Host.Do("right");
+            Host.Run(3);
+            Assert.Equal(new Vector2(4, 2), (Vector2)At("Live wall"));
+        }
         OpenLevel();
         UnityEngine.Object.Destroy(GameObject.FindGameObjectsWithTag("Point")[2]);
         UnityEngine.Object.Destroy(GameObject.FindGameObjectsWithTag("Point")[0]);
