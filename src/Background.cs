@@ -17,9 +17,8 @@ public class Background : MonoBehaviour {
             background[i].transform.position -= new Vector3(0, Time.deltaTime * bgSpeed, 0);
             if (background[i].transform.position.y <= endPoint)
             {
-                // Wraps to startPoint with x reset to 0, and any overshoot past endPoint is
-                // dropped.
-                background[i].transform.position = new Vector3(0, startPoint, 0);
+                // Wraps to startPoint with x reset to 0, keeping any overshoot past endPoint.
+                background[i].transform.position = new Vector3(0, startPoint + background[i].transform.position.y - endPoint, 0);
             }
         }		
 	}

@@ -60,13 +60,13 @@ public class Between : MonoBehaviour {
         if (collision.tag == "Obstacle" || collision.tag == "MovingWall" || collision.tag == "LiveWall")
         {
             // This runs every frame while overlapping, so stored colliders must be skipped. A
-            // fourth obstacle overwrites slot 1.
+            // fourth obstacle overwrites slot 2.
             if(obs[0] == null && obs[1] != collision && obs[2] != collision)
             {
                 obs[0] = collision;
                 start2 = true;
             }
-            else if (obs[0] != collision && obs[2] != collision)
+            else if (obs[1] == null && obs[0] != collision && obs[2] != collision)
             {
                 obs[1] = collision;
             }

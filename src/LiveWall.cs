@@ -79,37 +79,36 @@ public class LiveWall : MonoBehaviour
         }
     }
     /// <summary>
-    /// A player coming from a side sends the wall the other way or across. The y limits in the
-    /// second tests cover every value, so any player two units to the left calls FromLeft.
+    /// A player coming from a side, within one unit of the wall's row or column, sends the wall
+    /// the other way or across.
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
         if(other.tag =="Player" || other.tag == "Player2" || other.tag == "PlayerPurple")
         {
-            // The three tests per side overlap: the first two between them cover every y, which
-            // leaves the third unreachable. A diagonal contact can call two From methods, and the
-            // later call sets the target.
-            if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y <= rig2D.position.y+1)
+            // The three tests per side take a player a little above, a little below or level with
+            // the wall's row (or column), so a diagonal contact calls no From method.
+            if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y <= rig2D.position.y+1 && other.transform.position.y > rig2D.position.y)
                 FromLeft();
-            else if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y >= rig2D.position.y-1)
+            else if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y >= rig2D.position.y-1 && other.transform.position.y < rig2D.position.y)
                 FromLeft();
             else if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y == rig2D.position.y)
                 FromLeft();
-            if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y >= rig2D.position.y-1)
+            if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y >= rig2D.position.y-1 && other.transform.position.y < rig2D.position.y)
                 FromRight();
-            else if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y <= rig2D.position.y+1)
+            else if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y <= rig2D.position.y+1 && other.transform.position.y > rig2D.position.y)
                 FromRight();
             else if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y == rig2D.position.y)
                 FromRight();
-            if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x >= rig2D.position.x+1)
+            if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x <= rig2D.position.x+1 && other.transform.position.x > rig2D.position.x)
                 FromUp();
-            else if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x <= rig2D.position.x-1)
+            else if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x >= rig2D.position.x-1 && other.transform.position.x < rig2D.position.x)
                 FromUp();
             else if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x == rig2D.position.x)
                 FromUp();
-            if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x >= rig2D.position.x-1)
+            if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x >= rig2D.position.x-1 && other.transform.position.x < rig2D.position.x)
                 FromDown();
-            else if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x <= rig2D.position.x+1)
+            else if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x <= rig2D.position.x+1 && other.transform.position.x > rig2D.position.x)
                 FromDown();
             else if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x == rig2D.position.x)
                 FromDown();

@@ -150,7 +150,8 @@ public class GameTests
         Open("menu");
         GameObject.Find("Tile 1").transform.position = new Vector3(3, -19.25f, 0);
         Host.Run(1);
-        Assert.Equal(new Vector2(0, 19.3f), (Vector2)At("Tile 1"));
+        Assert.Equal(0, At("Tile 1").x);
+        Assert.Equal(19.25f, At("Tile 1").y, 4);
         Assert.Equal(19.2f, At("Tile 2").y, 4);
     }
 
