@@ -88,29 +88,29 @@ public class LiveWall : MonoBehaviour
         {
             // The three tests per side take a player a little above, a little below or level with
             // the wall's row (or column), so a diagonal contact calls no From method.
-            if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y <= rig2D.position.y+1 && other.transform.position.y > rig2D.position.y)
+            if(other.transform.position.x <= rig2D.position.x-OneMove && other.transform.position.y <= rig2D.position.y+1 && other.transform.position.y > rig2D.position.y)
                 FromLeft();
-            else if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y >= rig2D.position.y-1 && other.transform.position.y < rig2D.position.y)
+            else if(other.transform.position.x <= rig2D.position.x-OneMove && other.transform.position.y >= rig2D.position.y-1 && other.transform.position.y < rig2D.position.y)
                 FromLeft();
-            else if(other.transform.position.x <= rig2D.position.x-2 && other.transform.position.y == rig2D.position.y)
+            else if(other.transform.position.x <= rig2D.position.x-OneMove && other.transform.position.y == rig2D.position.y)
                 FromLeft();
-            if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y >= rig2D.position.y-1 && other.transform.position.y < rig2D.position.y)
+            if(other.transform.position.x >= rig2D.position.x+OneMove && other.transform.position.y >= rig2D.position.y-1 && other.transform.position.y < rig2D.position.y)
                 FromRight();
-            else if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y <= rig2D.position.y+1 && other.transform.position.y > rig2D.position.y)
+            else if(other.transform.position.x >= rig2D.position.x+OneMove && other.transform.position.y <= rig2D.position.y+1 && other.transform.position.y > rig2D.position.y)
                 FromRight();
-            else if(other.transform.position.x >= rig2D.position.x+2 && other.transform.position.y == rig2D.position.y)
+            else if(other.transform.position.x >= rig2D.position.x+OneMove && other.transform.position.y == rig2D.position.y)
                 FromRight();
-            if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x <= rig2D.position.x+1 && other.transform.position.x > rig2D.position.x)
+            if(other.transform.position.y >= rig2D.position.y+OneMove && other.transform.position.x <= rig2D.position.x+1 && other.transform.position.x > rig2D.position.x)
                 FromUp();
-            else if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x >= rig2D.position.x-1 && other.transform.position.x < rig2D.position.x)
+            else if(other.transform.position.y >= rig2D.position.y+OneMove && other.transform.position.x >= rig2D.position.x-1 && other.transform.position.x < rig2D.position.x)
                 FromUp();
-            else if(other.transform.position.y >= rig2D.position.y+2 && other.transform.position.x == rig2D.position.x)
+            else if(other.transform.position.y >= rig2D.position.y+OneMove && other.transform.position.x == rig2D.position.x)
                 FromUp();
-            if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x >= rig2D.position.x-1 && other.transform.position.x < rig2D.position.x)
+            if(other.transform.position.y <= rig2D.position.y-OneMove && other.transform.position.x >= rig2D.position.x-1 && other.transform.position.x < rig2D.position.x)
                 FromDown();
-            else if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x <= rig2D.position.x+1 && other.transform.position.x > rig2D.position.x)
+            else if(other.transform.position.y <= rig2D.position.y-OneMove && other.transform.position.x <= rig2D.position.x+1 && other.transform.position.x > rig2D.position.x)
                 FromDown();
-            else if(other.transform.position.y <= rig2D.position.y-2 && other.transform.position.x == rig2D.position.x)
+            else if(other.transform.position.y <= rig2D.position.y-OneMove && other.transform.position.x == rig2D.position.x)
                 FromDown();
         }
         // Snaps the wall onto a grid point it enters, which keeps the position exact after float
