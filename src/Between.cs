@@ -6,7 +6,7 @@ public class Between : MonoBehaviour {
     private float y;
     private float x;
     public static bool start;
-    private bool start2;
+    private bool crossed;
     public Collider2D[] obs;
 
     float xRed;
@@ -18,7 +18,7 @@ public class Between : MonoBehaviour {
     void Start ()
     {
         start = false;
-        start2 = false;
+        crossed = false;
     }
 
     void Update ()
@@ -45,7 +45,7 @@ public class Between : MonoBehaviour {
 
         // Exit needs all three slots empty, start set by a piece's step, and an obstacle once
         // tracked in slot 0.
-        if (obs[0] == null && obs[1] == null && obs[2] == null && start == true && start2 == true)
+        if (obs[0] == null && obs[1] == null && obs[2] == null && start == true && crossed == true)
         {
             GameController.exit = true;
         }
@@ -64,7 +64,7 @@ public class Between : MonoBehaviour {
             if(obs[0] == null && obs[1] != collision && obs[2] != collision)
             {
                 obs[0] = collision;
-                start2 = true;
+                crossed = true;
             }
             else if (obs[1] == null && obs[0] != collision && obs[2] != collision)
             {
